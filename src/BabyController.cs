@@ -508,7 +508,7 @@ public class BabyController : MonoBehaviour {
             }
 
 
-            else if (deg2 < 360 && deg2 >= 270)
+            else if (deg2 <= 360 && deg2 >= 270)
             {
                 fightingBody.transform.localScale = new Vector3(-1, 1, 1);
                 deg3 = (deg - 180);

@@ -206,7 +206,7 @@ public class PlatformGen : MonoBehaviour
             thePlatform.transform.position = spawnPoint1.position;
             thePlatform.transform.rotation = spawnPoint1.rotation;
 
-            if (platformSelector != 13 || platformSelector != 15)
+            if (platformSelector != 13 && platformSelector != 15)
             {
                 if (platformSelector == 2 || platformSelector == 4 || platformSelector == 6 || platformSelector == 8 || platformSelector == 10 || platformSelector == 12 || platformSelector == 17 || platformSelector == 19)
                 {
@@ -241,7 +241,7 @@ public class PlatformGen : MonoBehaviour
             thePlatform.transform.position = spawnPoint2.position;
             thePlatform.transform.rotation = spawnPoint2.rotation;
 
-            if (platformSelector != 13 || platformSelector != 15)
+            if (platformSelector != 13 && platformSelector != 15)
             {
                 if (platformSelector == 2 || platformSelector == 4 || platformSelector == 6 || platformSelector == 8 || platformSelector == 10 || platformSelector == 12 || platformSelector == 17 || platformSelector == 19)
                 {
@@ -275,7 +275,7 @@ public class PlatformGen : MonoBehaviour
             thePlatform.transform.position = spawnPoint3.position;
             thePlatform.transform.rotation = spawnPoint3.rotation;
 
-            if (platformSelector != 13 || platformSelector != 15)
+            if (platformSelector != 13 && platformSelector != 15)
             {
                 if (platformSelector == 2 || platformSelector == 4 || platformSelector == 6 || platformSelector == 8 || platformSelector == 10 || platformSelector == 12 || platformSelector == 17 || platformSelector == 19)
                 {
@@ -310,7 +310,7 @@ public class PlatformGen : MonoBehaviour
             thePlatform.transform.position = spawnPoint4.position;
             thePlatform.transform.rotation = spawnPoint4.rotation;
 
-            if (platformSelector != 13 || platformSelector != 15)
+            if (platformSelector != 13 && platformSelector != 15)
             {
                 if (platformSelector == 2 || platformSelector == 4 || platformSelector == 6 || platformSelector == 8 || platformSelector == 10 || platformSelector == 12 || platformSelector == 17 || platformSelector == 19)
                 {
@@ -345,7 +345,7 @@ public class PlatformGen : MonoBehaviour
             thePlatform.transform.position = spawnPoint5.position;
             thePlatform.transform.rotation = spawnPoint5.rotation;
 
-            if (platformSelector != 13 || platformSelector != 15)
+            if (platformSelector != 13 && platformSelector != 15)
             {
                 if (platformSelector == 2 || platformSelector == 4 || platformSelector == 6 || platformSelector == 8 || platformSelector == 10 || platformSelector == 12 || platformSelector == 17 || platformSelector == 19)
                 {
@@ -380,7 +380,7 @@ public class PlatformGen : MonoBehaviour
             thePlatform.transform.position = spawnPoint6.position;
             thePlatform.transform.rotation = spawnPoint6.rotation;
 
-            if (platformSelector != 13 || platformSelector != 15)
+            if (platformSelector != 13 && platformSelector != 15)
             {
                 if (platformSelector == 2 || platformSelector == 4 || platformSelector == 6 || platformSelector == 8 || platformSelector == 10 || platformSelector == 12 || platformSelector == 17 || platformSelector == 19)
                 {
@@ -415,7 +415,7 @@ public class PlatformGen : MonoBehaviour
             thePlatform.transform.position = spawnPoint7.position;
             thePlatform.transform.rotation = spawnPoint7.rotation;
 
-            if (platformSelector != 13 || platformSelector != 15)
+            if (platformSelector != 13 && platformSelector != 15)
             {
                 if (platformSelector == 2 || platformSelector == 4 || platformSelector == 6 || platformSelector == 8 || platformSelector == 10 || platformSelector == 12 || platformSelector == 17 || platformSelector == 19)
                 {
@@ -450,7 +450,7 @@ public class PlatformGen : MonoBehaviour
             thePlatform.transform.position = spawnPoint8.position;
             thePlatform.transform.rotation = spawnPoint8.rotation;
 
-            if (platformSelector != 13 || platformSelector != 15)
+            if (platformSelector != 13 && platformSelector != 15)
             {
                 if (platformSelector == 2 || platformSelector == 4 || platformSelector == 6 || platformSelector == 8 || platformSelector == 10 || platformSelector == 12 || platformSelector == 17 || platformSelector == 19)
                 {

@@ -20,6 +20,7 @@ public class BabyTests : Play
     [Theory]
     [InlineData(-50, 50, -45)]
     [InlineData(-50, -50, 45)]
+    [InlineData(-50, 0, 0)]
     public void Aim_TheLeftHalfFlipsTheBody(int x, int y, float arms)
     {
         Run("frames 1", "down 50 50", "frames 1", $"drag {x} {y}", "frames 1");

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -46,12 +47,21 @@ public class MonsterTests : Play
         Assert.Equal(pools, Draws(score).Keys.OrderBy(pool => pool));
     }
 
+    [Fact]
+    public void Spawning_Pools13And15SpawnBigAndOthersPlain()
+    {
+        Dictionary<int, Vector3> scales = Draws(110);
+        Assert.Equal((1.5f, 1.5f), (Math.Abs(scales[13].x), Math.Abs(scales[13].y)));
+        Assert.Equal((1.5f, 1.5f), (Math.Abs(scales[15].x), Math.Abs(scales[15].y)));
+        Assert.Equal((1f, 1f), (Math.Abs(scales[6].x), Math.Abs(scales[6].y)));
+    }
+
     // Spawns 300 times at the score, and gives the scale that each pool's copy got.
     Dictionary<int, Vector3> Draws(int score)
     {
         Run("frames 1");
         scene.levelManager.ScoreCount = score;
-        Random.InitState(7);
+        UnityEngine.Random.InitState(7);
         var scales = new Dictionary<int, Vector3>();
         for (int i = 0; i < 300; i++)
         {
