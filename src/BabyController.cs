@@ -159,9 +159,9 @@ public class BabyController : MonoBehaviour {
 
         if (startUpScore == true)
         {
-            // Because of <=, the score ends one above the target. From 37 with a target of 74 it
-            // stops at 75; the else branch then clears the arrow on the next frame.
-            if (theLevelManager.ScoreCount <= tempScorePlaceHolder)
+            // The score stops at the target. From 37 with a target of 74 it stops at 74; the else
+            // branch then clears the arrow on the next frame.
+            if (theLevelManager.ScoreCount < tempScorePlaceHolder)
             {
                 theLevelManager.ScoreCount += 1;
                 upScoreArrow.SetActive(true);
@@ -236,6 +236,7 @@ public class BabyController : MonoBehaviour {
                 laser1 = false;
                 laser2 = false;
                 stunGun = false;
+                stunGunTimer = 0;
             }
 
             upDmg = false; 
@@ -570,9 +571,8 @@ public class BabyController : MonoBehaviour {
             // units before waking take about 10 real seconds.
             Time.timeScale = .4f;
             sleepTimer -= 1f * Time.deltaTime;
-            // One of SC1..SC10 is shown per 0.4-unit slice of sleepTimer. Values below -3.6 show
-            // none.
-            if(sleepTimer >= 0)
+            // One of SC1..SC10 is shown per 0.4-unit slice of sleepTimer, from 0 down to -4.
+            if(sleepTimer >= -.4)
             {
                 SC1.SetActive(true);
                 SC2.SetActive(false);
@@ -585,7 +585,7 @@ public class BabyController : MonoBehaviour {
                 SC9.SetActive(false);
                 SC10.SetActive(false);
             }
-            else if (sleepTimer >= -.4 && sleepTimer < 0)
+            else if (sleepTimer >= -.8 && sleepTimer < -.4)
             {
                 SC1.SetActive(false);
                 SC2.SetActive(true);
@@ -598,7 +598,7 @@ public class BabyController : MonoBehaviour {
                 SC9.SetActive(false);
                 SC10.SetActive(false);
             }
-            else if (sleepTimer >= -.8 && sleepTimer < -.4)
+            else if (sleepTimer >= -1.2 && sleepTimer < -.8)
             {
                 SC1.SetActive(false);
                 SC2.SetActive(false);
@@ -611,7 +611,7 @@ public class BabyController : MonoBehaviour {
                 SC9.SetActive(false);
                 SC10.SetActive(false);
             }
-            else if (sleepTimer >= -1.2 && sleepTimer < -.8)
+            else if (sleepTimer >= -1.6 && sleepTimer < -1.2)
             {
                 SC1.SetActive(false);
                 SC2.SetActive(false);
@@ -624,7 +624,7 @@ public class BabyController : MonoBehaviour {
                 SC9.SetActive(false);
                 SC10.SetActive(false);
             }
-            else if (sleepTimer >= -1.6 && sleepTimer < -1.2)
+            else if (sleepTimer >= -2f && sleepTimer < -1.6)
             {
                 SC1.SetActive(false);
                 SC2.SetActive(false);
@@ -637,7 +637,7 @@ public class BabyController : MonoBehaviour {
                 SC9.SetActive(false);
                 SC10.SetActive(false);
             }
-            else if (sleepTimer >= -2f && sleepTimer < -1.6)
+            else if (sleepTimer >= -2.4 && sleepTimer < -2f)
             {
                 SC1.SetActive(false);
                 SC2.SetActive(false);
@@ -650,7 +650,7 @@ public class BabyController : MonoBehaviour {
                 SC9.SetActive(false);
                 SC10.SetActive(false);
             }
-            else if (sleepTimer >= -2.4 && sleepTimer < -2f)
+            else if (sleepTimer >= -2.8 && sleepTimer < -2.4)
             {
                 SC1.SetActive(false);
                 SC2.SetActive(false);
@@ -663,7 +663,7 @@ public class BabyController : MonoBehaviour {
                 SC9.SetActive(false);
                 SC10.SetActive(false);
             }
-            else if (sleepTimer >= -2.8 && sleepTimer < -2.4)
+            else if (sleepTimer >= -3.2 && sleepTimer < -2.8)
             {
                 SC1.SetActive(false);
                 SC2.SetActive(false);
@@ -676,7 +676,7 @@ public class BabyController : MonoBehaviour {
                 SC9.SetActive(false);
                 SC10.SetActive(false);
             }
-            else if (sleepTimer >= -3.2 && sleepTimer < -2.8)
+            else if (sleepTimer >= -3.6 && sleepTimer < -3.2)
             {
                 SC1.SetActive(false);
                 SC2.SetActive(false);
@@ -689,7 +689,7 @@ public class BabyController : MonoBehaviour {
                 SC9.SetActive(true);
                 SC10.SetActive(false);
             }
-            else if (sleepTimer >= -3.6 && sleepTimer < -3.2)
+            else if (sleepTimer >= -4 && sleepTimer < -3.6)
             {
                 SC1.SetActive(false);
                 SC2.SetActive(false);

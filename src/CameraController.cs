@@ -46,10 +46,10 @@ public class CameraController : MonoBehaviour {
         fightBegin = false;
 
         // This first placement uses the inspector offsets. The offsets are then replaced by the
-        // baby-to-camera distance, so later frames use those.
+        // camera's distance from the baby, so later frames use those.
         transform.position = new Vector3((babyJoy.transform.position.x * mul) + offsetX, (babyJoy.transform.position.y * mul) + offsetZ, -10);
-        offsetX = theBabyController.transform.position.x - transform.position.x;
-        offsetZ = theBabyController.transform.position.y - transform.position.y;
+        offsetX = transform.position.x - theBabyController.transform.position.x;
+        offsetZ = transform.position.y - theBabyController.transform.position.y;
 
     }
 
@@ -73,7 +73,7 @@ public class CameraController : MonoBehaviour {
             // as the alpha byte, so it must stay within 0..255.
             if (weatherXsition < 254)
                 {
-                    weatherXsition += PreweatherXsition * Time.deltaTime;
+                    weatherXsition = Mathf.Min(weatherXsition + PreweatherXsition * Time.deltaTime, 255);
                     RainCheck = true;
 
                 }

@@ -82,6 +82,7 @@ namespace UnityEngine
         public const float Rad2Deg = (float)(180 / Math.PI);
 
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
+        public static float Min(float a, float b) => Math.Min(a, b);
     }
 
     public static class Random

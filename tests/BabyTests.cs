@@ -48,11 +48,12 @@ public class BabyTests : Play
     [Fact]
     public void Camera_FollowsTheBabyAndZoomsWithThePose()
     {
+        scene.cameraController.offsetX = 1;
         Run("frames 1");
         scene.player.transform.position = new Vector3(2, 1, 0);
         Run("click glyph", "frames 90");
         Vector3 camera = Position(scene.camera.gameObject);
-        Assert.Equal((2f, 1f, -10f), (camera.x, camera.y, camera.z));
+        Assert.Equal((3f, 1f, -10f), (camera.x, camera.y, camera.z));
         Assert.InRange(scene.camera.orthographicSize, 4.79f, 4.8f);
 
         Run("up", "frames 30");
@@ -79,6 +80,11 @@ public class BabyTests : Play
 
         Run("frames 30");
         Assert.InRange(scene.cameraController.Obfuscate.GetComponent<SpriteRenderer>().color.a, 95, 105);
+
+        // A fast fade must not carry the alpha past 255 and wrap it.
+        scene.cameraController.PreweatherXsition = 1000;
+        Run("frames 10");
+        Assert.Equal(255, scene.cameraController.Obfuscate.GetComponent<SpriteRenderer>().color.a);
     }
 
     [Fact]
@@ -105,10 +111,10 @@ public class BabyTests : Play
         Run("frames 60");
         Assert.Equal(.4f, Time.timeScale);
         Assert.True(baby.sleepingBaby.activeSelf);
-        Assert.Equal(new[] { baby.SC3 }, Shown());
+        Assert.Equal(new[] { baby.SC2 }, Shown());
 
         Run("click sleep", "frames 1");
-        Assert.Equal(new[] { baby.SC5 }, Shown());
+        Assert.Equal(new[] { baby.SC4 }, Shown());
 
         Run("click sleep", "click sleep", "click sleep", "click sleep", "frames 2");
         Assert.True(baby.standingBaby.activeSelf);
@@ -145,11 +151,11 @@ public class BabyTests : Play
         Assert.True(baby.standingBaby.activeSelf);
         Assert.False(baby.ScreenXform.activeSelf);
         Assert.False(scene.cameraShake.enabled);
-        Run("frames 37");
-        Assert.Equal("75", baby.ScoreText.text);
+        Run("frames 36");
+        Assert.Equal("74", baby.ScoreText.text);
         Assert.True(baby.upScoreArrow.activeSelf);
         Run("frames 1");
-        Assert.Equal("75", baby.ScoreText.text);
+        Assert.Equal("74", baby.ScoreText.text);
         Assert.False(baby.upScoreArrow.activeSelf);
     }
 }
