@@ -13,7 +13,7 @@ public class PlatformPooling : MonoBehaviour
         pooledPlatforms = new List<GameObject>();
         for (int i = 0; i < pooledAmount; i++)
         {
-            GameObject obj = (GameObject)Instantiate(pooledPlatform);
+            GameObject obj = Instantiate(pooledPlatform);
             obj.SetActive(false);
             pooledPlatforms.Add(obj);
         }
@@ -29,7 +29,7 @@ public class PlatformPooling : MonoBehaviour
             }
         }
 
-        GameObject obj = (GameObject)Instantiate(pooledPlatform);
+        GameObject obj = Instantiate(pooledPlatform);
         obj.SetActive(false);
         pooledPlatforms.Add(obj);
         return obj;
